@@ -73,7 +73,8 @@ public class GameObject : Object
 
 	public bool activeSelf { get; private set; } = true;
 
-	public static GameObject Find(string name) => All.FirstOrDefault(o => o.name == name);
+	// Only active objects are found
+	public static GameObject Find(string name) => All.FirstOrDefault(o => o.activeSelf && o.name == name);
 
 	public void SetActive(bool value) => activeSelf = value;
 
