@@ -374,6 +374,14 @@ public class SailingOverhaul : BaseUnityPlugin
 		//Set Local Ship
 		GetLocalShipName();
 
+		// Only the ship the player is on takes its curve; any other ship, and every ship before
+		// one is boarded, keeps its own limit.
+		if (self != Ship.GetLocalShip())
+		{
+			orig(self, dt, havecontrollingplayer);
+			return;
+		}
+
 		//Calculate a Max Angle from windKnots
 		_maxRudderAngle = -_range * (float)Math.Tanh((_wind - _xAxisMovement) / _wide) + _yAxisMovement; //Fix(limit) the rudder angle for vikingShips
 

@@ -107,6 +107,12 @@ public class PluginTests : IClassFixture<PluginFixture>
 		// Another ship keeps the last curve
 		var other = Sail("Dinghy", "ThunderStorm");
 		Assert.Equal(Limit(Wind(other), 15, 10, 25), other.m_rudderRotationMax, 0.001f);
+
+		// A ship whose rudder moves before the player has boarded keeps its own limit
+		Player.m_localPlayer.m_ship = null;
+		var moored = new GameObject("Karve(Clone)").AddComponent<Ship>();
+		moored.CustomFixedUpdate(0.02f);
+		Assert.Equal(30, moored.m_rudderRotationMax);
 	}
 
 	[Fact]
