@@ -139,7 +139,7 @@ public class SailingOverhaul : BaseUnityPlugin
 		c.Next!.OpCode = OpCodes.Nop;
 
 		// Let's set our own `num` variable, with Rudder Rotation Fix
-		c.EmitDelegate(RudderRotationFix1);
+		c.EmitDelegate(ScaledRudderRotationFix);
 
 		// Look for the method call
 		c.GotoNext(
@@ -160,7 +160,7 @@ public class SailingOverhaul : BaseUnityPlugin
 		c.Next!.OpCode = OpCodes.Nop;
 
 		// Let's set our own `num` variable, with Rudder Rotation Fix
-		c.EmitDelegate(RudderRotationFix1);
+		c.EmitDelegate(ScaledRudderRotationFix);
 
 		Dbgl("UpdateShipHud patched successfully!", true);
 	}
@@ -185,7 +185,7 @@ public class SailingOverhaul : BaseUnityPlugin
 		return result;
 	}
 
-	private static float RudderRotationFix1()
+	private static float ScaledRudderRotationFix()
 	{
 		// Scaled by 0.25 because it replaces the value the HUD multiplies by its own constant;
 		// e.g. a 15 degree limit yields 0.125.
