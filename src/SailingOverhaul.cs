@@ -100,8 +100,9 @@ public class SailingOverhaul : BaseUnityPlugin
 			x => x.MatchStloc(out _)
 		);
 
-		// Move past the call so its result can be popped
-		// and replaced with our own value.
+		// The matched sequence is two float constants, a local load, a call and a store;
+		// stepping 4 lands just before the store, so the call's result is still on the stack
+		// to be discarded and replaced with our own value.
 		c.Index += 4;
 
 		// Drops the value the game computed so the stack holds nothing extra when our delegate's
@@ -204,9 +205,6 @@ public class SailingOverhaul : BaseUnityPlugin
 			case "Clear":
 				_mu = _muClearWeather!.Value;
 				_sigma = _sigmaClearWeather!.Value;
-				// IL patch: the matched sequence is two float constants, a local load, a call and
-				// a store; stepping 4 lands just before the store, so the call's result is still
-				// on the stack to be discarded.
 				break;
 			case "Misty":
 				_mu = _muMistyWeather!.Value;
